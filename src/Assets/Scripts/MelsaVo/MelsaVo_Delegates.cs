@@ -1,0 +1,4 @@
+namespace MelsaVo
+{
+	public delegate void VoidDelegate();
+}
