@@ -25,4 +25,28 @@ namespace MelsaVo
 		TrophiesType20,
 		EnumCount
 	}
+
+	public enum LevelStates
+	{
+		Available,
+		Passed,
+		Open
+	}
+
+	// The dialog characters' Animator states: the 10th character of a name is the character's ID.
+	public enum DialogAnimations
+	{
+		NULL,
+		Character1Talk,
+		Character2Talk,
+		Character3Talk
+	}
+
+	public enum EmojiType
+	{
+		Neutral,
+		Happy,
+		Sad,
+		Angry
+	}
 }
