@@ -83,6 +83,7 @@ public class WorldMapTests
         DialogsController.Instance.NextStep();
         Engine.Frame(0.1f);
         Assert.True(world1._card.activeSelf);
+        Assert.Equal("Card Shirt 4", world1._cardImage.sprite.name);
         Assert.True(Scene.Profile.GetWorldAnim(0));
         world1._card.SetActive(false);
         Engine.Frame(0.1f);
