@@ -76,7 +76,7 @@ public static class MapScene
         return panel;
     }
 
-    static GameObject Inactive(string name)
+    public static GameObject Inactive(string name)
     {
         GameObject gameObject = new GameObject(name);
         gameObject.SetActive(false);

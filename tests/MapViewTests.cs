@@ -22,10 +22,16 @@ public class MapViewTests
     static MapPicture Pages(out ButtonState left, out ButtonState right, out Scrollbar scrollbar) =>
         Scene.Load<MapPicture>(("_step", 0.5f), ("_left", left = Arrow()), ("_right", right = Arrow()), ("_scrollbar", scrollbar = Scene.Add<Scrollbar>()));
 
+    static RectTransform At(string name, Vector3 position)
+    {
+        RectTransform rectTransform = (RectTransform)new GameObject(name).transform;
+        rectTransform.localPosition = position;
+        return rectTransform;
+    }
+
     static Scroll Scroller(out RectTransform content)
     {
-        content = (RectTransform)new GameObject("content").transform;
-        content.localPosition = new Vector3(300, 0);
+        content = At("content", new Vector3(300, 0));
         content.sizeDelta = new Vector2(0, 200);
         ScrollRect rect = Scene.Add<ScrollRect>();
         rect.content = content;
@@ -54,9 +60,7 @@ public class MapViewTests
     public void Scrolling()
     {
         Scroll scroll = Scroller(out RectTransform content);
-        RectTransform target = (RectTransform)new GameObject("target").transform;
-        target.localPosition = new Vector3(0, 50);
-        scroll.ScrollTo(target);
+        scroll.ScrollTo(At("target", new Vector3(0, 50)));
         Assert.Equal(0.5f, scroll.ScrollRect.verticalNormalizedPosition);
         scroll.ScrollTo(new Vector3(0, 100));
         Assert.Equal(new Vector3(0, 100), content.localPosition);
@@ -77,9 +81,7 @@ public class MapViewTests
     public void ScrollAndPageClamps()
     {
         Scroll scroll = Scroller(out RectTransform content);
-        RectTransform target = (RectTransform)new GameObject("target").transform;
-        target.localPosition = new Vector3(0, 500);
-        scroll.ScrollTo(target);
+        scroll.ScrollTo(At("target", new Vector3(0, 500)));
         Assert.Equal(1f, scroll.ScrollRect.verticalNormalizedPosition);
         scroll.ScrollTo(new Vector3(0, -900));
         Assert.Equal(new Vector3(0, -300), content.localPosition);
@@ -131,7 +133,7 @@ public class MapViewTests
     public void Description()
     {
         description hover = Scene.Add<description>();
-        hover.descriptionPanel = Scene.Inactive();
+        hover.descriptionPanel = MapScene.Inactive("panel");
         hover.gameObject.SendMessage("OnMouseEnter");
         Assert.True(hover.descriptionPanel.activeSelf);
         hover.gameObject.SendMessage("OnMouseExit");

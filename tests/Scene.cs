@@ -19,17 +19,10 @@ static class Scene
 
     public static T Add<T>(string name = "object") where T : Component, new() => new GameObject(name).AddComponent<T>();
 
-    public static GameObject Inactive()
-    {
-        GameObject gameObject = new GameObject("object");
-        gameObject.SetActive(false);
-        return gameObject;
-    }
-
     // Fields filled before the object is activated, so that Awake and OnEnable see them, as in a loaded scene.
     public static T Load<T>(params (string field, object value)[] fields) where T : MonoBehaviour, new()
     {
-        T component = Inactive().AddComponent<T>();
+        T component = MapScene.Inactive(typeof(T).Name).AddComponent<T>();
         foreach ((string field, object value) in fields) component.SetField(field, value);
         component.gameObject.SetActive(true);
         return component;

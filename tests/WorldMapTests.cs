@@ -209,7 +209,7 @@ public class WorldMapTests
         int[] worlds = { 1, 10 };
         for (int i = 0; i < 2; i++)
         {
-            GameObject shirt = Scene.Inactive();
+            GameObject shirt = MapScene.Inactive("shirt");
             buttons[i] = shirt.AddComponent<Button>();
             ShirtCheck check = shirt.AddComponent<ShirtCheck>();
             check._world = worlds[i];
