@@ -5,7 +5,7 @@ using MelsaVo;
 using TMPro;
 public class CurrentWorld : MonoBehaviour
 {
-    public static CurrentWorld instatiate;
+    public static CurrentWorld instance;
     public int world;
     public Image background;
     public TMP_Text worldName;
@@ -23,7 +23,7 @@ public class CurrentWorld : MonoBehaviour
     }
     void Awake()
     {
-        instatiate = this;
+        instance = this;
     }
     public void SetWorld(int value)
     {
