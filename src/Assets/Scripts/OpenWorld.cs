@@ -14,15 +14,15 @@ public class OpenWorld : MonoBehaviour
     private Animator anim;
     private Button button;
     private bool Open;
-    private int levelsCompletedInPreviousWorld = 20;
+    private int maximumOpenLevel = 20;
     // Start is called before the first frame update
     private void Start()
     {
         Open = false;
         button = GetComponent<Button>();
         button.enabled = false;
-        levelsCompletedInPreviousWorld = ProfilesController.Instance.CurrentProfile.GetMaximumOpenLevel();
-        if ((levelsCompletedInPreviousWorld <= 40 * world))
+        maximumOpenLevel = ProfilesController.Instance.CurrentProfile.GetMaximumOpenLevel();
+        if (maximumOpenLevel <= 40 * world)
         {
             image.SetActive(true);
         }
