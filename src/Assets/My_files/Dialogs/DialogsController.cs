@@ -76,7 +76,7 @@ namespace MelsaVo
 
         #region Methods
 
-        public bool DialogIsAchieved(int levelEmerged)
+        public bool DialogIsAchieved(int levelId)
         {
             for (int i = 0; i < DialogPages.Count; i++)
             {
@@ -84,7 +84,7 @@ namespace MelsaVo
                 {
                     try
                     {
-                        if (levelEmerged == DialogPages[i].LevelIdToAvailable && ProfilesController.Instance.CurrentProfile.GetDialogsShowedStateWithId(DialogPages[i].Id).Achieved)
+                        if (levelId == DialogPages[i].LevelIdToAvailable && ProfilesController.Instance.CurrentProfile.GetDialogsShowedStateWithId(DialogPages[i].Id).Achieved)
                         {
                             return true;
                         }
@@ -276,7 +276,7 @@ namespace MelsaVo
                 if (Game.Instance.voice && Game.Instance.Language == "en")
                 {
                     AudioController.Instance.TrackVolume(0.09F);
-                    audio.volume = 1F * (ProfilesController.Instance.CurrentProfile != null && ProfilesController.Instance.CurrentProfile.ProfileData.Name != string.Empty ? ProfilesController.Instance.CurrentProfile.ProfileData.SoundVolumeValue : 0.5f);
+                    audio.volume = ProfilesController.Instance.CurrentProfile != null && ProfilesController.Instance.CurrentProfile.ProfileData.Name != string.Empty ? ProfilesController.Instance.CurrentProfile.ProfileData.SoundVolumeValue : 0.5f;
                     audio.clip = Resources.Load<AudioClip>("Voice/" + step.TextKey);
                     Invoke("PlayAudio", 0.6f);
                 }
@@ -294,7 +294,7 @@ namespace MelsaVo
         public int GetWorldByLevel(int level)
         {
             int lvlCount = 40;
-            Debug.Log("OPEN WORLD: " + ((level - 1) / lvlCount + 1).ToString());
+            Debug.Log("OPEN WORLD: " + ((level - 1) / lvlCount + 1));
             return (level - 1) / lvlCount + 1;
         }
         void SetEmoji(DialogStep step)
@@ -362,8 +362,7 @@ namespace MelsaVo
         {
             yield return new WaitForSeconds(time);
             if (audio.isPlaying) {
-                float time2 = audio.clip.length - audio.time;
-                yield return new WaitForSeconds(time2 + 0.5F);
+                yield return new WaitForSeconds(audio.clip.length - audio.time + 0.5F);
             }
             NextStep();
         }
